@@ -17,6 +17,7 @@ public class GameObjectUtilty : MonoBehaviour {
     void Start() {
         tempVector.x = AmounToResize;
         tempVector.y = AmounToResize;
+        sizeSaved = GameObjectTOResize.transform.localScale;
     }
 
     public void DesactivateGo(GameObject GO) {
@@ -84,7 +85,7 @@ public class GameObjectUtilty : MonoBehaviour {
 
     }
     /// <summary>
-    /// sizeSaved is never assigned in the shown code, so this sets the scale to zero.
+    /// Restores the scale the object had at Start, before any ChangeSize.
     /// </summary>
     public void ResetSize() {
         GameObjectTOResize.transform.localScale = sizeSaved;

@@ -98,7 +98,7 @@ public class KeyInputManager : MonoBehaviour {
 
 	void Update(){
 		if (Input.GetKeyUp (KeyCode.Escape) || Input.GetKeyUp (KeyCode.Backspace)) {
-			return;
+			backPressedAction ();
 		}
 	}
 

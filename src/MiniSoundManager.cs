@@ -4,8 +4,8 @@ public class MiniSoundManager : MonoBehaviour {
 
 	private AudioSource Player;
 	/// <summary>
-	/// Unity does not support creating an AudioSource with new; the object made here is not null,
-	/// so CheckComponents does not replace it.
+	/// Unity does not support creating an AudioSource with new; the object made here counts as
+	/// null, so CheckComponents adds the music source in its place.
 	/// </summary>
 	private AudioSource musicPlayer=new AudioSource();
 

@@ -11,6 +11,7 @@ public class PlayOnCamera : MonoBehaviour {
 
     void Start() {
         clip = GetComponent<AudioSource>().clip;
+        OnAwake();
     }
 
     void OnAwake() {

@@ -60,10 +60,8 @@ public class PosadaHandler : MonoBehaviour {
         }
       
         if (txts.Length > 0) {
-            // Range over floats is inclusive of the top, so a roll of exactly txts.Length would
-            // index past the end. FloorToInt maps 0 to 2.99 onto indexes 0, 1 and 2.
-            float temp = Random.Range(0f, (float)txts.Length);
-            int i = Mathf.FloorToInt(temp);
+            // Range over ints excludes the top, so the index stays inside txts.
+            int i = Random.Range(0, txts.Length);
             msg.text = txts[i];
         }
         

@@ -23,13 +23,10 @@ public class PosadaHandlerBulkText : PosadaHandler
             msg.text = txts[i];
 
             // On this one prefab, results 1 and 4 hide the main message and show only the
-            // sub-text.
+            // sub-text; the others show it again.
             if (this.gameObject.name == "TempPrefabMatrimonio")
             {
-                if (i == 1 || i == 4)
-                {
-                    msg.gameObject.SetActive(false);
-                }
+                msg.gameObject.SetActive(i != 1 && i != 4);
             }
 
             SubText.text = subText[i];

@@ -4,17 +4,19 @@ using UnityEngine;
 /// Throws a die with a random impulse and spin when asked.
 /// </summary>
 public class RandomRoll : MonoBehaviour {
-    Transform initialPos;
+    Vector3 initialPos;
+    Quaternion initialRot;
     Rigidbody miRigid;
     public float forceAmount = 3;
 	// Use this for initialization
 	void OnStart () {
-        initialPos = transform;
+        initialPos = transform.position;
 	}
 	
     void OnEnable() {
         gameObject.SetActive(true);
-        initialPos = transform;
+        initialPos = transform.position;
+        initialRot = transform.rotation;
     }
 
     /// <summary>
@@ -27,13 +29,12 @@ public class RandomRoll : MonoBehaviour {
     }
 
     /// <summary>
-    /// initialPos refers to this same transform, not a copy, so reset moves the object to where it
-    /// already is.
+    /// Puts the die back where, and as it was turned, when it was enabled.
     /// </summary>
     public void reset()
     {
-        transform.rotation = initialPos.rotation;
-        transform.position = initialPos.position;
+        transform.rotation = initialRot;
+        transform.position = initialPos;
     }
 
     public void rollDice()

@@ -440,8 +440,6 @@ public class SlotMachineProgram: MonoBehaviour {
 			text.text = "Mejor suerte la próxima";
 		}
 
-		// The coin is given back after every result, not only after "Tira de nuevo".
-		coin = true;
 		Invoke ("OpenPanel", .5f);
 	}
 

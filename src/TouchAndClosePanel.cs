@@ -8,8 +8,12 @@ public class TouchAndClosePanel : MonoBehaviour {
     float lastTimeTouched;
     float time;
     bool canBeDisabled;
+    // The wait counts from when the panel is shown.
+    void OnEnable() {
+        lastTimeTouched = Time.timeSinceLevelLoad;
+        canBeDisabled = false;
+    }
     void Update() {
-        // lastTimeTouched never changes in the shown code, so the wait is counted from scene load.
         time = Time.timeSinceLevelLoad;
         if (time - lastTimeTouched > delay) {
             canBeDisabled = true;

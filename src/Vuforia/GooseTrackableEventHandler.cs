@@ -116,8 +116,8 @@ namespace Vuforia
                 handler.enabled = false;
             }
             Debug.Log("Trackable " + mTrackableBehaviour.TrackableName + " lost");
-			// A pending startAnimation is not cancelled here, so a loss within 0.5 s of detection
-			// can be followed by a Talk trigger.
+			// A Talk still pending from the detection is cancelled.
+			CancelInvoke("startAnimation");
 			anim.SetTrigger("Idle");
         }
 
