@@ -89,12 +89,7 @@ namespace UnityEngine
             frameCount++;
             Time.deltaTime = 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 30);
             time += Time.deltaTime;
-            foreach (MonoBehaviour mb in Behaviours())
-                if (mb.alive && mb.onEnabled && !mb.started)
-                {
-                    mb.started = true;
-                    Send(mb, "Start");
-                }
+            StartPending();
             foreach (GameObject go in tapped.ToList())
             {
                 foreach (MonoBehaviour mb in Enabled(go)) Send(mb, "OnMouseDown");
@@ -160,6 +155,18 @@ namespace UnityEngine
             try { build(); } finally { building = false; }
             foreach (GameObject go in objects.ToList())
                 if (go.transform.parent == null && go.alive) Wake(go);
+            // A scene starts before anything can reach it.
+            StartPending();
+        }
+
+        static void StartPending()
+        {
+            foreach (MonoBehaviour mb in Behaviours())
+                if (mb.alive && mb.onEnabled && !mb.started)
+                {
+                    mb.started = true;
+                    Send(mb, "Start");
+                }
         }
 
         static void Quit()
