@@ -63,8 +63,9 @@ namespace Vuforia
 
         public static CameraDevice Instance { get; } = new CameraDevice();
 
-        /// <summary>The modes this camera accepts: all of them unless set otherwise.</summary>
-        public FocusMode[] SupportedModes = (FocusMode[])Enum.GetValues(typeof(FocusMode));
+        /// <summary>The modes this camera accepts: those named in CAMERA_FOCUS_MODES (comma-separated), else all.</summary>
+        public FocusMode[] SupportedModes = (Environment.GetEnvironmentVariable("CAMERA_FOCUS_MODES") ?? string.Join(",", Enum.GetNames(typeof(FocusMode))))
+            .Split(',', StringSplitOptions.RemoveEmptyEntries).Select(Enum.Parse<FocusMode>).ToArray();
 
         public FocusMode CurrentMode { get; private set; } = FocusMode.FOCUS_MODE_NORMAL;
 
