@@ -63,7 +63,7 @@ namespace UnityEngine
         public static string Tap(GameObject go)
         {
             if (!go.activeInHierarchy) return go.name + " is not active";
-            if (!go.GetComponentsInChildren<Collider>(true).Any(c => c.gameObject == go && c.enabled))
+            if (!go.components.OfType<Collider>().Any(c => c.enabled))
                 return go.name + " has no enabled collider";
             tapped.Add(go);
             Input.mouseUp = true;

@@ -107,7 +107,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; set; }
-        public float distance { get; set; }
     }
 
     public static class Physics
@@ -123,7 +122,7 @@ namespace UnityEngine
                     if (d >= 0f && d < best)
                     {
                         best = d;
-                        hitInfo = new RaycastHit { collider = c, distance = d };
+                        hitInfo = new RaycastHit { collider = c };
                     }
                 }
             return hitInfo.collider != null;
