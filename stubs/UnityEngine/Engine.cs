@@ -96,12 +96,10 @@ namespace UnityEngine
                 foreach (MonoBehaviour mb in Enabled(go)) Send(mb, "OnMouseUp");
             }
             tapped.Clear();
-            foreach (MonoBehaviour mb in Behaviours())
-                if (mb.alive && mb.onEnabled && mb.started) Send(mb, "Update");
+            SendToStarted("Update");
             RunTimers();
             RunCoroutines();
-            foreach (MonoBehaviour mb in Behaviours())
-                if (mb.alive && mb.onEnabled && mb.started) Send(mb, "LateUpdate");
+            SendToStarted("LateUpdate");
             DestroyNow(doomed.ToList());
             doomed.Clear();
             LoadPending();
@@ -131,6 +129,13 @@ namespace UnityEngine
         static IEnumerable<MonoBehaviour> Behaviours()
         {
             return objects.ToList().SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList();
+        }
+
+        // Each behaviour is checked as the loop reaches it: an earlier one may have disabled it.
+        static void SendToStarted(string message)
+        {
+            foreach (MonoBehaviour mb in Behaviours())
+                if (mb.alive && mb.onEnabled && mb.started) Send(mb, message);
         }
 
         static IEnumerable<MonoBehaviour> Enabled(GameObject go)
