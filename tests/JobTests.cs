@@ -260,6 +260,4 @@ public class JobTests
         Assert.Equal(new[] { 1, 0, 2, 3, 2, 0 }, mesh.GetTriangles(0));
         Assert.Same(mesh, Get<MeshCollider>("Sphere").sharedMesh);
     }
-
-    static int Count(string text, string part) { return text.Split(part).Length - 1; }
 }

@@ -41,4 +41,6 @@ static class Play
     public static string Text(string name) { return Find(name).GetComponent<Text>().text; }
 
     public static T Get<T>(string name) { return Find(name).GetComponent<T>(); }
+
+    public static int Count(string text, string part) { return text.Split(part).Length - 1; }
 }

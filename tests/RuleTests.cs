@@ -140,7 +140,7 @@ public class RuleTests
         Start();
         Do("wait 10", "click Controller scannerButtonClicked", "found DiceTarget", "wait 0.2");
         Get<PlaySFX>("DiceFloor").playOnce = false;
-        Assert.Equal(2, Do("trigger DiceFloor", "trigger DiceFloor").Split("plays dice_landing").Length - 1);
+        Assert.Equal(2, Count(Do("trigger DiceFloor", "trigger DiceFloor"), "plays dice_landing"));
 
         GameObject die = Find("d1(Clone)");
         Vector3 start = die.transform.position;
