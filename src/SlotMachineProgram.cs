@@ -396,6 +396,11 @@ public class SlotMachineProgram: MonoBehaviour {
 		Swipe.OnSwiped += StartMachine;
 	}
 
+	void OnDisable ()
+	{
+		Swipe.OnSwiped -= StartMachine;
+	}
+
 	/// <summary>
 	/// A swipe starts a spin only when a coin is available and no spin is running; the coin is used
 	/// up at once.

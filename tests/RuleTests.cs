@@ -88,6 +88,15 @@ public class RuleTests
     }
 
     [Fact]
+    public void ASwipeSpinsTheLiveMachineAfterPlayingAgain()
+    {
+        Start();
+        Do("wait 10", "key escape", "click Menu btnPlay_click Game", "wait 1");
+        Do("click Controller scannerButtonClicked", "found SlotTarget", "tap SlotSquare");
+        Assert.Contains("SlotMachine: plays lever_pull", Do("swipe 200 600 200 100"));
+    }
+
+    [Fact]
     public void WideScreensGetTheTargetSize()
     {
         Screen.currentResolution = new Resolution { width = 1200, height = 1600 };
