@@ -31,7 +31,7 @@ public class KeyInputManager : MonoBehaviour {
 				Instance = FindObjectOfType (typeof(KeyInputManager)) as KeyInputManager;
 				if (Instance == null) {
 					Debug.LogWarning ("There needs to be one active KeyInputManager script on a GameObject in your scene.");
-					Instance = new KeyInputManager ();
+					Instance = new GameObject ("KeyInputManager").AddComponent<KeyInputManager> ();
 					Instance.Init ();
 				} else {
 					Instance.Init ();
@@ -115,7 +115,9 @@ public class KeyInputManager : MonoBehaviour {
 	}
 
 	void OnDestroy (){
-		listeners.Clear ();
+		// A duplicate destroyed in Awake never made its stack.
+		if (listeners != null)
+			listeners.Clear ();
 	}
 
 }

@@ -24,8 +24,8 @@ public class PlaySoundOnAnimation : MonoBehaviour {
     }
 
     /// <summary>
-    /// Does nothing unless focused is set and the source is idle, so a second call while a clip is
-    /// playing never stacks another repeat timer.
+    /// Does nothing unless focused is set and the source is idle; a second call restarts the repeat
+    /// timer instead of stacking another.
     /// </summary>
     public void FocusedPlay() {
         if (focused && !Audio.isPlaying) {
@@ -34,6 +34,7 @@ public class PlaySoundOnAnimation : MonoBehaviour {
             }
             // First repeat comes after time seconds, then every timeToRePlay seconds, until
             // UnfocusedStop cancels it.
+            CancelInvoke("PlayAnimSoun");
             InvokeRepeating("PlayAnimSoun", time, timeToRePlay);
         }
     }

@@ -373,12 +373,12 @@ public class SlotMachineProgram: MonoBehaviour {
 		
 		// first two rollers equal give a free game, one more equal lights up jackpot
 		if (mat1.mainTexture.name==mat2.mainTexture.name){
-			// animation for free game plus 
-			StartCoroutine(FreeGame());
 			//and bort of third roller equal for jackpot
 			if (mat2.mainTexture.name==mat3.mainTexture.name){
 			StartCoroutine(Jackpot());
 			}
+			// animation for free game plus, skipped while the jackpot's runs
+			StartCoroutine(FreeGame());
 		}else{
 			// no luck for next time
 			StartCoroutine(NoLuck());

@@ -12,12 +12,17 @@ public class ThrowDices : MonoBehaviour {
     public PlaySFX soundTrigger;
 
     /// <summary>
-    /// Makes new copies every time it is enabled and keeps no reference to the old ones.
+    /// Makes new copies every time it is enabled, in place of the old ones.
     /// </summary>
     void OnEnable() {
         panel.SetActive(false);
+        Destroy(d1Aux);
+        Destroy(d2Aux);
         d1Aux = Instantiate(d1);
         d2Aux = Instantiate(d2);
+        // reset hides the templates, so copies made after it are switched on here.
+        d1Aux.SetActive(true);
+        d2Aux.SetActive(true);
     }
     
 
@@ -50,7 +55,8 @@ public class ThrowDices : MonoBehaviour {
 
     public void stopPhysics()
     {
-        d1.GetComponent<Rigidbody>().useGravity = false;
+        d1Aux.GetComponent<Rigidbody>().useGravity = false;
+        d2Aux.GetComponent<Rigidbody>().useGravity = false;
     }
 
     public void reset() {

@@ -162,6 +162,12 @@ public class JobTests
         Assert.Equal(1, Count(Do("trigger DiceFloor"), "DiceFloor: plays dice_landing"));
         Do("turn d1 90 0 0", "turn d2 0 0 90");
         Assert.Equal("6", Text("DiceResult"));
+        // Shown again, the dice throw one new pair.
+        Find("DiceTarget").SetActive(false);
+        Find("DiceTarget").SetActive(true);
+        Do("wait 0.1");
+        Assert.Single(Engine.Objects, go => go.name == "d1(Clone)");
+        Assert.Contains("d1(Clone): force", Do("tap DiceTarget"));
     }
 
     [Fact]

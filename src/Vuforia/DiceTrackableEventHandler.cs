@@ -127,6 +127,8 @@ namespace Vuforia
 			}
 
             Debug.Log("Trackable " + mTrackableBehaviour.TrackableName + " lost");
+            // A reset still pending from the detection is cancelled.
+            CancelInvoke("startAnimation");
           // dices must be assigned; it is called on every loss, the first callback included.
           dices.stopPhysics();
         }

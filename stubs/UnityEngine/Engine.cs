@@ -296,7 +296,15 @@ namespace UnityEngine
             foreach (Component c in source.components.Skip(1).Where(c => c.alive))
             {
                 var clone = (Component)memberwiseClone.Invoke(c, null);
-                if (clone is MonoBehaviour mb) mb.awoken = mb.onEnabled = mb.started = false;
+                if (clone is MonoBehaviour mb)
+                {
+                    mb.awoken = mb.onEnabled = mb.started = false;
+                    // As in Unity, a script's copy keeps its public fields; the others start as in a new one.
+                    object fresh = Activator.CreateInstance(mb.GetType());
+                    for (Type t = mb.GetType(); t.Assembly != typeof(Engine).Assembly; t = t.BaseType)
+                        foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                            f.SetValue(mb, f.GetValue(fresh));
+                }
                 go.Attach(clone);
                 map[c] = clone;
             }
