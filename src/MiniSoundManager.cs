@@ -40,18 +40,14 @@ public class MiniSoundManager : MonoBehaviour {
 	public void PlayCassette(GameObject Audio){
 		Cassette casett = Audio.GetComponent<Cassette>();
 		if (casett != null) {
-			AudioClip sound = casett.sound;
-			
-			Player.PlayOneShot(sound);
+			Player.PlayOneShot(casett.sound);
 		}
 	}
 
 	public void PlayLoopCassette(GameObject Audio){
 		Cassette casett = Audio.GetComponent<Cassette>();
 		if (casett != null) {
-			AudioClip sound = casett.sound;
-			
-			musicPlayer.clip = sound;
+			musicPlayer.clip = casett.sound;
 			musicPlayer.loop = true;
 			
 			musicPlayer.Play();

@@ -19,7 +19,7 @@ public class SplashManager : MonoBehaviour
     {
         // The frame rate is capped at 40 for the rest of the app, not only for the splash.
         Application.targetFrameRate = 40;
-        version.text = versionCodePrefix + Application.version.ToString();
+        version.text = versionCodePrefix + Application.version;
 
         StartCoroutine(LoadGame(splashShowedTime));
     }

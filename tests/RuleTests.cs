@@ -8,7 +8,7 @@ using Vuforia;
 using Xunit;
 using static Play;
 
-/// <summary>The rules, branches and error paths that the jobs rest on.</summary>
+/// <summary>The rules, branches and error paths that the gameplay rests on.</summary>
 public class RuleTests
 {
     [Fact]

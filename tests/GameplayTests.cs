@@ -5,8 +5,8 @@ using Vuforia;
 using Xunit;
 using static Play;
 
-/// <summary>One test a job, from the start.</summary>
-public class JobTests
+/// <summary>One test for each thing the game does, run from the start.</summary>
+public class GameplayTests
 {
     [Fact]
     public void SplashShowsTheVersionThenLoadsTheGame()
